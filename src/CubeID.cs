@@ -72,6 +72,11 @@ public class CubeID : MonoBehaviour
     {
         iTween.Stop(this.gameObject);
 		Debug.Log("点击cube");
+		bool isRight=true;
+		bool isSuccess=false;
+		CubeJudge(ref isRight,ref isSuccess);
+		CloseTeacher();
+		StartCoroutine(AnimaOver(isRight,isSuccess));
     }
     /// <summary>
     /// A tap is right only when this cube's name matches no ID in ExampleCubeID; isRight must come
@@ -232,7 +237,7 @@ public class CubeID : MonoBehaviour
 		if(transform.name==sing.ID.ToString())
 		{
 			SingObj.SetActive(true);
-			Quaternion q = transform.rotation;
+			Quaternion q = transform.localRotation;
 			// Turns the cube by the sing rotation in 90 degree steps, moves SingObj out from under
 			// it, then puts the cube's rotation back, so SingObj keeps the turned orientation.
 			Quaternion qq = Quaternion.Euler(sing.RotaX*90,sing.RotaY*90,0)*transform.localRotation;

@@ -268,62 +268,90 @@ public class GUIDebuger : MonoBehaviour
 
     public static void Clear(bool clearConsole = false)
     {
+        Instance.dataList.List.Clear();
+        if (clearConsole)
+        {
+            Debug.ClearDeveloperConsole();
+        }
     }
 
 
     public static void LogMessage(string message, Color color)
     {
+        Instance.dataList.Insert(0, new DebugMessage(message, color));
     }
 
 
     public static void LogTagMessage(string message, string tag, Color color)
     {
+        Instance.dataList.Insert(0, new DebugTagMessage(message, tag, color));
     }
 
 
     public static void Log(string message)
     {
+        LogMessage(message, Color.white);
     }
 
     public static void LogError(string message)
     {
+        LogMessage(message, Color.red);
     }
 
     public static void LogException(Exception exception, string message)
     {
+        LogMessage(message + ":" + exception.Message, Color.red);
     }
 
     public static void LogWarning(string message)
     {
+        LogMessage(message, Color.yellow);
     }
 
     public static void LogMatrix4x4(string message, Matrix4x4 matrix, Color color)
     {
+        Instance.dataList.Insert(0, new DebugMatrixMessage(message, matrix, color));
     }
 
 
     public static void LogTexture(string message, Texture2D texture, Color color)
     {
+        Instance.dataList.Insert(0, new DebugTextureMessage(message, texture, color));
     }
 
 
     public static void LogScreenPosition(Vector2 screenPos, Color color)
     {
+        Instance.dataList.Insert(0, new DebugScreenPosMessage(screenPos, color));
     }
 
 
     public static void LogRect(Rect rect, Color color)
     {
+        Instance.dataList.Insert(0, new DebugRectMessage(rect, color));
     }
 
 
     public static void DebugObject(string message, object listenObject, Color color)
     {
+        Instance.dataList.Insert(0, new DebugListener(message, listenObject, color));
     }
 
 
     public static void ListenCallBack(string message, DebugCallBackDelegate callBack, Color color)
     {
+        Instance.dataList.Insert(0, new DebugCallBack(message, callBack, color));
+    }
+
+    void OnGUI()
+    {
+        ResetSize();
+        GUI.skin.label.fontSize = fontSize;
+        int height = 0;
+        foreach (DebugData data in dataList.List)
+        {
+            height = DrawData(data, height);
+        }
     }
 
     /// <summary>

@@ -149,7 +149,7 @@ public class Test : MonoBehaviour {
         }
         if (GUI.Button(new Rect(dWidth * 1, startY + dHeight * 3, dWidth, dHeight), "AddTalmenixWebView"))
         {
-            BabySystem.AddTalmenixWebView(this.gameObject.ToString(), "TalmenixWebViewCallBack");
+            BabySystem.AddTalmenixWebView(this.gameObject.name, "TalmenixWebViewCallBack");
         }
         if (GUI.Button(new Rect(dWidth * 2, startY + dHeight * 3, dWidth, dHeight), "ShowQuitDialog"))
         {
