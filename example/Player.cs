@@ -33,7 +33,7 @@ public static class Player
 				case "tap": Tap(rest); break;
 				case "sing":
 					int[] sign = rest.Split(' ').Select(int.Parse).ToArray();
-					foreach(Transform cube in Shape) cube.gameObject.SendMessage("Sing", new SingAttribute { ID = sign[0], RotaX = sign[1], RotaY = sign[2] });
+					Sing(new SingAttribute { ID = sign[0], RotaX = sign[1], RotaY = sign[2] });
 					break;
 				case "log": GUIDebuger.Log(rest); Engine.Frame(); break;
 				case "click": Engine.Click(rest); Engine.Frame(); break;
@@ -146,6 +146,11 @@ public static class Player
 			}
 		}
 		Wait(3f);
+	}
+
+	public static void Sing(SingAttribute sing)
+	{
+		foreach(Transform cube in Shape) cube.gameObject.SendMessage("Sing", sing);
 	}
 
 	static void Show()

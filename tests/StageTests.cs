@@ -143,7 +143,7 @@ public class StageTests : Scene
     {
         Player.Build(0, new[] { 1, 2 }, new[] { 1 }, 0);
         Player.Shape.rotation = Quaternion.Euler(-27f, 40f, 0f);
-        foreach (Transform cube in Player.Shape) cube.gameObject.SendMessage("Sing", new SingAttribute { ID = 1, RotaX = 1, RotaY = 0 });
+        Player.Sing(new SingAttribute { ID = 1, RotaX = 1, RotaY = 0 });
         Assert.True(Cube("1").SingObj.activeSelf);
         Assert.False(Cube("2").SingObj.activeSelf);
         Assert.True(Cube("1").SingObj.transform.rotation * Up == Player.Shape.rotation * (Quaternion.Euler(90f, 0f, 0f) * Up));
