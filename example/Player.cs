@@ -129,7 +129,7 @@ public static class Player
 
 	public static void Wait(float seconds)
 	{
-		for(int i = 0; i < Math.Round(seconds / 0.02f); i++) Engine.Frame();
+		for(int i = 0; i < Math.Round(seconds / Engine.FrameTime); i++) Engine.Frame();
 	}
 
 	/// <summary>

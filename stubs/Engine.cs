@@ -23,9 +23,10 @@ namespace UnityEngine
         internal static string click;
 
         public static List<string> Drawn { get; } = new List<string>();
+        public const float FrameTime = 0.02f;
 
         // Pending Start, Update, coroutines, OnGUI, then the timed Destroy calls that are due.
-        public static void Frame(float deltaTime = 0.02f)
+        public static void Frame(float deltaTime = FrameTime)
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
