@@ -202,19 +202,17 @@ namespace UnityEngine
         public int height { get; protected set; }
     }
 
+    // Nothing is drawn here, so the pixels are not kept.
     public class Texture2D : Texture
     {
-        readonly Color[] pixels;
-
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
-            pixels = new Color[width * height];
         }
 
-        public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
-        public void Apply() { } // Unity uploads the pixels to the GPU here; there is none.
+        public void SetPixel(int x, int y, Color color) { }
+        public void Apply() { }
     }
 
     public class WaitForSeconds
