@@ -25,9 +25,9 @@ public class UISpriteTweener : MonoBehaviour
 		}
 
         Vector3 originalPos = transform.position;
-        // Moves in world space from the position at Start, looping back and forth forever, even
-        // when sprite swapping is stopped.
-        transform.DOMove(originalPos + PositionTween, PositionTweenDuration).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+        // Moves in world space from the position at Start, looping back and forth until the object is
+        // destroyed, even when sprite swapping is stopped.
+        transform.DOMove(originalPos + PositionTween, PositionTweenDuration).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetLink(gameObject);
     }
 
 	public void Play()

@@ -1,5 +1,5 @@
 // Stand-in for the DOTween plug-in (namespaces DG, DG.Tweening): Transform.DOMove with SetEase and
-// SetLoops, the calls this project makes. A hidden object moves the transforms frame by frame.
+// SetLoops and SetLink, the calls this project makes. A hidden object moves the transforms frame by frame.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,9 +14,11 @@ namespace DG.Tweening
         internal Vector3 from, to;
         internal float duration, elapsed;
         internal int loops = 1;
+        internal GameObject link;
 
         public Tweener SetEase(Ease ease) => this; // Linear, the one ease there is here
         public Tweener SetLoops(int loops, LoopType loopType) { this.loops = loops; return this; }
+        public Tweener SetLink(GameObject gameObject) { link = gameObject; return this; }
     }
 
     public static class ShortcutExtensions
@@ -44,11 +46,14 @@ namespace DG.Tweening
             instance.tweens.Add(tween);
         }
 
-        // Each loop runs from start to end; Yoyo loops turn back at each end; -1 loops for ever.
+        // Each loop runs from start to end; Yoyo loops turn back at each end; -1 loops for ever. A tween
+        // ends quietly with its linked object; one whose target is gone is killed with a warning.
         void Update()
         {
             foreach (Tweener tween in tweens.ToArray())
             {
+                if (tween.link is GameObject link && link == null) { tweens.Remove(tween); continue; }
+                if (tween.target == null) Debug.LogWarning("DOTween: a tween's target is missing, so the tween was killed");
                 tween.elapsed += Time.deltaTime;
                 int done = tween.duration > 0f ? (int)(tween.elapsed / tween.duration) : int.MaxValue;
                 bool over = tween.loops != -1 && done >= tween.loops;

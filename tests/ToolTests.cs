@@ -94,6 +94,15 @@ public class ToolTests : Scene
     }
 
     [Fact]
+    public void TheLoopingMoveEndsWithItsObject()
+    {
+        Player.Build(0, new[] { 1 }, new[] { 1 }, 0);
+        UnityEngine.Object.Destroy(Player.Tweener.gameObject);
+        Player.Wait(0.1f);
+        Assert.DoesNotContain("target", Output.ToString());
+    }
+
+    [Fact]
     public void TheRecommendedAppsLoadOnceFromResourcesAndDisposeUnloadsThem()
     {
         BusLocalRecommendData data = BusLocalRecommendData.Instance;
