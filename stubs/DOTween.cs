@@ -53,12 +53,11 @@ namespace DG.Tweening
             foreach (Tweener tween in tweens.ToArray())
             {
                 if (tween.link is GameObject link && link == null) { tweens.Remove(tween); continue; }
-                if (tween.target == null) Debug.LogWarning("DOTween: a tween's target is missing, so the tween was killed");
+                if (tween.target == null) { Debug.LogWarning("DOTween: a tween's target is missing, so the tween was killed"); tweens.Remove(tween); continue; }
                 tween.elapsed += Time.deltaTime;
                 int done = tween.duration > 0f ? (int)(tween.elapsed / tween.duration) : int.MaxValue;
                 bool over = tween.loops != -1 && done >= tween.loops;
-                if (tween.target == null || over) tweens.Remove(tween);
-                if (tween.target == null) continue;
+                if (over) tweens.Remove(tween);
                 float t = over ? 1f : tween.elapsed / tween.duration - done;
                 if ((over ? tween.loops - 1 : done) % 2 == 1) t = 1f - t;
                 tween.target.position = Vector3.Lerp(tween.from, tween.to, t);
