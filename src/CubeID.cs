@@ -32,7 +32,6 @@ public class CubeID : MonoBehaviour
 	public static AudioClip currentClip ;
 	void Start () 
 	{	
-		Camera cam=Camera.main;
 		mousePosition = Vector3.zero;
 		anima=GetComponent<Animator>();
 		// These flags are static, so the voice prompt plays once per run, not once per cube
@@ -86,7 +85,7 @@ public class CubeID : MonoBehaviour
     {
 		foreach (int id in CubeManege.ExampleCubeID)
 		    {
-		        if ((id).ToString() == this.transform.name.ToString())
+		        if (id.ToString() == this.transform.name)
 		        {	
 		            isRight=false;
 				}
