@@ -242,9 +242,9 @@ public class GUIDebuger : MonoBehaviour
     void Init()
     {
         // Fixed starting sizes; ResetSize replaces them with values scaled to the screen height.
-        rectHeight = (int)(25);
-        texWidth = (int)(40);
-        fontSize = (int)16;
+        rectHeight = 25;
+        texWidth = 40;
+        fontSize = 16;
         // Keeps the overlay and its history alive across scene loads; clearing is left to
         // OnLevelWasLoaded.
         DontDestroyOnLoad(gameObject);
@@ -405,11 +405,11 @@ public class GUIDebuger : MonoBehaviour
                 var listener = data as DebugListener;
                 // ToString is called on the listened object at draw time, so its current state is
                 // shown each frame.
-                return DrawMessage((data as DebugListener).Message + ":" + listener.ListenObject.ToString(), data.GUIColor, height);
+                return DrawMessage(listener.Message + ":" + listener.ListenObject.ToString(), data.GUIColor, height);
             case MessageType.CallBack:
                 var callback = data as DebugCallBack;
                 // The callback runs inside the GUI pass on every draw.
-                return DrawMessage((data as DebugCallBack).Message + ":" + callback.CallBack().ToString(), data.GUIColor, height);
+                return DrawMessage(callback.Message + ":" + callback.CallBack().ToString(), data.GUIColor, height);
             default:
                 break;
         }
@@ -456,7 +456,7 @@ public class GUIDebuger : MonoBehaviour
         // Keeps the aspect ratio at a fixed width: a 200x100 texture with texWidth 40 is drawn
         // 40x20.
         var texHeight = (int)(texWidth * (float)texture.height / texture.width);
-        GUI.DrawTexture(new Rect(0, height, (int)texWidth, texHeight), texture);
+        GUI.DrawTexture(new Rect(0, height, texWidth, texHeight), texture);
         return height + texHeight;
     }
 }
